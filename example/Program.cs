@@ -16,12 +16,20 @@ player.currentSpeed = 1;
 GameLoop.Run(1);
 Account.Level = 12;
 
-while (spawner.targetNpc == null || Vector3.Distance(player.transform.position, spawner.targetNpc.transform.position) > 5)
+while (spawner.targetNpc == null)
 {
     GameLoop.Step();
 }
 
 GameObject target = spawner.targetNpc;
+
+while (Vector3.Distance(player.transform.position, target.transform.position) > 5)
+{
+    Vector3 way = target.transform.position - player.transform.position;
+    player.transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0, way.z));
+    GameLoop.Step();
+}
+
 player.currentSpeed = 0;
 
 while (target.GetComponent<ICharacter>().IsAlive())

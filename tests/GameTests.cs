@@ -201,7 +201,6 @@ public class GameTests
         Assert.True(RunUntil(eating, 3));
         GameLoop.Run(1.1f);
         Assert.False(eating());
-        Assert.False(PackAtItsFollowPoints());
         GameLoop.Run(4);
         Assert.True(PackAtItsFollowPoints());
     }

@@ -14,9 +14,9 @@ public struct Vector3
         this.z = z;
     }
 
-    public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-    public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-    public static Vector3 right { get { return new Vector3(1, 0, 0); } }
+    public static readonly Vector3 up = new Vector3(0, 1, 0);
+    public static readonly Vector3 forward = new Vector3(0, 0, 1);
+    public static readonly Vector3 right = new Vector3(1, 0, 0);
 
     public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
     public Vector3 normalized { get { return this * (1 / magnitude); } }
@@ -33,7 +33,7 @@ public struct Vector3
 
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
     {
-        return a + (b - a) * Mathf.Clamp(t, 0, 1);
+        return a + (b - a) * t;
     }
 
     public static Vector3 Cross(Vector3 a, Vector3 b)
@@ -59,7 +59,7 @@ public struct Quaternion
         this.w = w;
     }
 
-    public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+    public static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
 
     public static Quaternion Euler(float x, float y, float z)
     {

@@ -38,7 +38,7 @@ public class Object
     static GameObject Copy(GameObject original, Transform parent)
     {
         GameObject copy = new GameObject(parent == null ? original.name + "(Clone)" : original.name) { tag = original.tag };
-        copy.SetActive(parent == null || original.activeSelf);
+        copy.SetActive(parent == null || original.active);
         copy.transform.parent = parent;
         copy.transform.position = original.transform.position;
         copy.transform.rotation = original.transform.rotation;
@@ -67,7 +67,7 @@ public class GameObject : Object
 {
     internal readonly List<Component> components = new List<Component>();
     public string tag;
-    public bool activeSelf { get; private set; } = true;
+    internal bool active = true;
 
     public GameObject(string name)
     {
@@ -80,12 +80,12 @@ public class GameObject : Object
 
     public bool activeInHierarchy
     {
-        get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
     }
 
     public void SetActive(bool value)
     {
-        activeSelf = value;
+        active = value;
     }
 
     public T AddComponent<T>() where T : Component
