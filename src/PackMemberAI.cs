@@ -124,7 +124,7 @@ public class PackMemberAI : NpcAI {
                                 }, 3));
                         }
                     }
-                    else
+                    else if (!isEating)
                     {
                         aiState = AiState.Idle;
                     }
