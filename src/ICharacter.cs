@@ -145,7 +145,7 @@ public class ICharacter : MonoBehaviour {
     {
 		// Each character needs a child named "Popup" holding a TextMesh; it is cloned and placed
 		// in front of the main camera.
-		GameObject popupObj = Instantiate(transform.FindChild("Popup").gameObject) as GameObject;
+		GameObject popupObj = Instantiate(transform.FindChild("Popup").gameObject);
         Transform cameraTransform = Camera.main.transform;
         popupObj.transform.position = cameraTransform.position + cameraTransform.forward * 9 + cameraTransform.up * yOffset;
 

@@ -97,7 +97,7 @@ public class NpcSpawnController : MonoBehaviour {
                                          posToSpawn.y, 
                                          Mathf.Clamp(posToSpawn.z, minBorder, maxBorder));
 
-                targetNpc = Instantiate(npcsList[UnityEngine.Random.Range(0, npcsList.Count)], posToSpawn, Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0)) as GameObject;
+                targetNpc = Instantiate(npcsList[UnityEngine.Random.Range(0, npcsList.Count)], posToSpawn, Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0));
 
                 if (OnTargetSpawned != null) 
                 {
