@@ -40,7 +40,7 @@ public class NpcSpawnController : MonoBehaviour {
     /// npcs[2], npcs[6], npcs[3] and npcs[4]. Level 25 gets only npcs[5]. npcs needs at least seven
     /// entries.
     /// </summary>
-    private void UpdateSpawnList(int obj)
+    private void UpdateSpawnList(int level)
     {
         npcsList.Clear();
 
